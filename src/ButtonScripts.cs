@@ -574,5 +574,6 @@ public class ButtonScripts : MonoBehaviour
 
     public void RankingButtonOn()
     {
+        GooglePlayServiceManager.instance.LeaderBoardOpen();
     }
 }

@@ -140,6 +140,7 @@ public class DataSave : MonoBehaviour {
     }
 
 	public void FileDelete() {
+		File.Delete (Application.persistentDataPath + "/SaveFile.dat");
 	}
 
 	[System.Serializable]
