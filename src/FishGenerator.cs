@@ -385,8 +385,8 @@ public class FishGenerator : MonoBehaviour
 
         AudioManager.instance.PlaySound("greatsound");
         
-        // 20회 이상 미션성공 시 클리어 연출
-        if(BoyStat.instance.MissionCount >= 20)
+        // 20회째 미션성공 시 클리어 연출
+        if(BoyStat.instance.MissionCount == 20)
         {
             GameObject.Find("GameController").GetComponent<GameController>().ClearMission();
             BoyStat.instance.MissionFish = 0;

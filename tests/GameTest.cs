@@ -86,7 +86,8 @@ public abstract class GameTest : IDisposable
     protected const float Perfect = 0.6f;   // gauge 297.6
     protected const float Great = 0.5f;     // gauge 210.6
     protected const float Weak = 0.2f;      // gauge 39.6
-    protected const float TooLong = 0.7f;   // past maxgage: back to 0
+    protected const float Capped = 0.62f;   // gauge 316.8, counted as 300
+    protected const float TooLong = 0.64f;  // gauge 336.6, past maxgage: 0
 
     protected static int Landed()
     {
