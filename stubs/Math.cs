@@ -43,7 +43,7 @@ namespace UnityEngine
         // Both ends are included.
         public static float Range(float minInclusive, float maxInclusive)
         {
-            return minInclusive + (float)rng.NextDouble() * (maxInclusive - minInclusive);
+            return minInclusive + (float)(rng.Next() / (double)(int.MaxValue - 1)) * (maxInclusive - minInclusive);
         }
     }
 }
