@@ -194,7 +194,6 @@ namespace UnityEngine
             foreach (Component comp in go.components) comp.destroyed = true;
             go.transform._parent?.children.Remove(go.transform);
             objects.Remove(go);
-            invokes.RemoveAll(i => i.owner.gameObject == null);
         }
 
         // Runs frames of FixedStep until the given seconds of real time have passed.

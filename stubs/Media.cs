@@ -58,13 +58,7 @@ namespace UnityEngine
             {
                 if (e.clip != name) continue;
                 string method = e.method;
-                EngineLoop.Schedule(this, name, () =>
-                {
-                    foreach (Component c in gameObject.components.ToArray())
-                    {
-                        if (c is MonoBehaviour b) MonoBehaviour.SendTo(b, method);
-                    }
-                }, e.time, -1);
+                EngineLoop.Schedule(this, name, () => MonoBehaviour.SendToAll(gameObject, method), e.time, -1);
             }
         }
 

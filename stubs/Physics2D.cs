@@ -45,14 +45,6 @@ namespace UnityEngine
             return c != null && c.enabled && c.gameObject.activeInHierarchy;
         }
 
-        private static void Send(GameObject target, string message, object arg)
-        {
-            foreach (MonoBehaviour b in target.components.OfType<MonoBehaviour>().ToList())
-            {
-                if (b.enabled) MonoBehaviour.SendTo(b, message, arg);
-            }
-        }
-
         internal static void Simulate(float dt)
         {
             List<GameObject> live = EngineLoop.objects.Where(o => o.activeInHierarchy && !o.destroyed).ToList();
@@ -78,8 +70,8 @@ namespace UnityEngine
                     body.velocity = new Vector2(0, 0);
                     if (contacts.Add((own, g)))
                     {
-                        Send(body.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = g.gameObject });
-                        Send(g.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = body.gameObject });
+                        MonoBehaviour.SendToAll(body.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = g.gameObject });
+                        MonoBehaviour.SendToAll(g.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = body.gameObject });
                     }
                 }
             }
@@ -91,8 +83,8 @@ namespace UnityEngine
                     if (other == trigger || other.gameObject == trigger.gameObject || !Live(trigger) || !Live(other)) continue;
                     if (trigger.GetComponent<Rigidbody2D>() == null && other.GetComponent<Rigidbody2D>() == null) continue;
                     if (!trigger.Overlaps(other)) continue;
-                    Send(trigger.gameObject, "OnTriggerStay2D", other);
-                    Send(other.gameObject, "OnTriggerStay2D", trigger);
+                    MonoBehaviour.SendToAll(trigger.gameObject, "OnTriggerStay2D", other);
+                    MonoBehaviour.SendToAll(other.gameObject, "OnTriggerStay2D", trigger);
                 }
             }
         }
