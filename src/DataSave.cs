@@ -81,7 +81,12 @@ public class DataSave : MonoBehaviour {
 		FileStream fs = File.Open (Application.persistentDataPath + "/SaveFile.dat", FileMode.OpenOrCreate);
 
 		if (fs != null && fs.Length > 0) {
-			data = (Data)bf.Deserialize (fs);
+			try {
+				data = (Data)bf.Deserialize (fs);
+			} catch {
+				fs.Close ();
+				throw;
+			}
 			BoyStat.instance.level = data.saveRevel;
 			BoyStat.instance.gold = data.saveGold;
 			BoyStat.instance.gem = data.saveGem;

@@ -28,9 +28,8 @@ public class FloatingText : MonoBehaviour
                 text.transform.localScale = new Vector3(0.01f,0.01f,0.01f);
             }
         }
-        // This check runs after the first one, so text it has just made positive is left facing
-        // right and does not flip again.
-        if(text.transform.localScale.x < 0)
+        // Text facing right is flipped to face left while the player faces left.
+        if(text.transform.localScale.x > 0)
         {
             if(BoyStat.instance.transform.localScale.x < 0)
             {
