@@ -16,7 +16,7 @@ public class BoyController : MonoBehaviour
     /// Per-frame increment added to the gauge. It grows every frame while held, so the gauge speeds
     /// up the longer the button is down. Reset it to 0 whenever the gauge is reset.
     /// </summary>
-    private float dd; //ゲージ増減
+    private float gageStep; //ゲージ増減
     public bool shootEnabled = true;
     public bool fishingEnabled = false;
     public bool getfishEnabled = false;
@@ -29,7 +29,7 @@ public class BoyController : MonoBehaviour
     /// Seconds spent holding the gauge in boss mode. It is compared with bossTime and cleared on
     /// each cast.
     /// </summary>
-    private float bt;
+    private float bossHoldTime;
 
     private GameObject comboT;
 
@@ -138,25 +138,25 @@ public class BoyController : MonoBehaviour
         if (BoyStat.instance.gage > BoyStat.instance.maxgage)
         {
             BoyStat.instance.gage = 0;
-            dd = 0;
+            gageStep = 0;
         }
         if (powerEnabled)
         {
-            // Because dd itself rises by PowSpeed*dt, the gauge rises faster each frame. At 30/s
-            // and 60 fps, dd is about 0.5 after one second and the gauge is near 15.
-            dd = dd + PowSpeed * Time.deltaTime;
-            BoyStat.instance.gage = BoyStat.instance.gage + dd;
+            // Because gageStep itself rises by PowSpeed*dt, the gauge rises faster each frame. At
+            // 30/s and 60 fps, gageStep is about 0.5 after one second and the gauge is near 15.
+            gageStep = gageStep + PowSpeed * Time.deltaTime;
+            BoyStat.instance.gage = BoyStat.instance.gage + gageStep;
 
             if(BossFishSct.instance.BossMode == 1)  //보스 모드
             {
-                bt = bt + Time.deltaTime;
+                bossHoldTime = bossHoldTime + Time.deltaTime;
                 // Shows the seconds left in the boss fight with two decimals, for example 12 -
                 // 3.456 gives "8.54".
-                BossFishSct.instance.TimeText.GetComponent<TextMeshProUGUI>().text = ((bossTime - bt).ToString("F2"));
+                BossFishSct.instance.TimeText.GetComponent<TextMeshProUGUI>().text = ((bossTime - bossHoldTime).ToString("F2"));
 
                 // Running out the boss timer while still holding counts as losing the boss.
                 // Holding is stopped first so this fires only once.
-                if(bossTime < bt)
+                if(bossTime < bossHoldTime)
                 {
                     powerEnabled = false;
                     Invoke("BossWin", 0.1f);
@@ -434,8 +434,8 @@ public class BoyController : MonoBehaviour
 
             // The raw gauge is added to the rating total before capping, so the average rank
             // reflects what was actually reached.
-            BoyStat.instance.RantingCount = BoyStat.instance.RantingCount + BoyStat.instance.gage;
-            dd = 0;
+            BoyStat.instance.RatingCount = BoyStat.instance.RatingCount + BoyStat.instance.gage;
+            gageStep = 0;
             // Anything from 300 up to maxgage counts as exactly 300 (a perfect). Going past
             // maxgage scores 0 (a fail).
             if (BoyStat.instance.gage > 300 && BoyStat.instance.gage <= BoyStat.instance.maxgage)
@@ -601,7 +601,7 @@ public class BoyController : MonoBehaviour
         Powerbar.SetActive(true);
         BuffText.gameObject.SetActive(true);
         getfishEnabled = false;
-        bt = 0;
+        bossHoldTime = 0;
 
         bossTime = 12f + ((BoyStat.instance.BossItem2 - 1)/10);
 
@@ -710,7 +710,7 @@ public class BoyController : MonoBehaviour
 
         PowText.gameObject.SetActive(false);
         BoyStat.instance.gage = 0;
-        dd = 0;
+        gageStep = 0;
         
 
         shootEnabled = true;
@@ -784,7 +784,7 @@ public class BoyController : MonoBehaviour
         // Perfect rate as a percentage, for example 6 perfects out of 24 gives 25.00. RewardRank
         // is the average raw gauge per fish.
         BoyStat.instance.RewardPercent = ((float)BoyStat.instance.PerfectCount / BoyStat.instance.FishCount) * 100;
-        BoyStat.instance.RewardRank = BoyStat.instance.RantingCount / BoyStat.instance.FishCount;
+        BoyStat.instance.RewardRank = BoyStat.instance.RatingCount / BoyStat.instance.FishCount;
         // One unit per ten fish attempts. It scales the rate and rank bonuses, so fewer than 10
         // attempts give no bonus from either.
         int kindHan = BoyStat.instance.FishCount / 10;

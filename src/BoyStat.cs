@@ -63,7 +63,7 @@ public class BoyStat : MonoBehaviour
     // 스테이지 보상 집계
     public int FishCount;
     public int PerfectCount;
-    public float RantingCount;
+    public float RatingCount;
     public int RewardFishs;
     public int RewardSpecial;
     public int RewardCombo;

@@ -49,7 +49,7 @@ public class ButtonScripts : MonoBehaviour
     public int SellLevel;
 
     private int indexNum;
-    private int humanNum;
+    private int aquaGold;
 
     public GameObject effectAni;
 
@@ -304,8 +304,8 @@ public class ButtonScripts : MonoBehaviour
         if (BoyStat.instance.AquaLevel * 10 < AquariumScript.instance.fishList.Count)
         {
             int indexNum = BoyStat.instance.AquaLevel * 10;
-            int removeIndex = AquariumScript.instance.fishList.Count - BoyStat.instance.AquaLevel * 10;
-            AquariumScript.instance.fishList.RemoveRange(indexNum, removeIndex);
+            int removeCount = AquariumScript.instance.fishList.Count - BoyStat.instance.AquaLevel * 10;
+            AquariumScript.instance.fishList.RemoveRange(indexNum, removeCount);
 
         }
 
@@ -343,20 +343,20 @@ public class ButtonScripts : MonoBehaviour
         aquaText.text = BoyStat.instance.AquaLevel.ToString();
 
         // Income per kind point is 50 when AquaGoldOn is 1 and 150 when it is 2. A kind total of 8
-        // gives 400 or 1200. humanNum is kept for AquaGoldOn() to pay out.
+        // gives 400 or 1200. aquaGold is kept for AquaGoldOn() to pay out.
         if (BoyStat.instance.AquaGoldOn > 0)
         {
             if (BoyStat.instance.AquaGoldOn == 1)
             {
-                humanNum = num * 50;
+                aquaGold = num * 50;
             }
             else if (BoyStat.instance.AquaGoldOn == 2)
             {
-                humanNum = num * 150;
+                aquaGold = num * 150;
             }
 
 
-            goldText.text = humanNum.ToString();
+            goldText.text = aquaGold.ToString();
         }
         else if (BoyStat.instance.AquaGoldOn == 0)
         {
@@ -421,11 +421,11 @@ public class ButtonScripts : MonoBehaviour
 
     public void AquaGoldOn()
     {
-        // This pays the humanNum computed by the last SetFish. It then clears the flag, and the
+        // This pays the aquaGold computed by the last SetFish. It then clears the flag, and the
         // rebuild shows 0.
         if (BoyStat.instance.AquaGoldOn > 0)
         {
-            BoyStat.instance.gold += humanNum;
+            BoyStat.instance.gold += aquaGold;
             AudioManager.instance.PlaySound("coinsound4");
             BoyStat.instance.AquaGoldOn = 0;
             SetFish();

@@ -47,7 +47,7 @@ public class RuleTests : GameTest
         Stat.RewardSpecial = 2;
         Stat.PerfectCount = 6;
         Stat.FishCount = 24;
-        Stat.RantingCount = 24 * 250;
+        Stat.RatingCount = 24 * 250;
         Stat.RewardCombo = 3;
         Stat.recordFishs = 50;
         Fishes.DomCount = 4;
