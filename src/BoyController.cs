@@ -110,7 +110,7 @@ public class BoyController : MonoBehaviour
         // Index 3 of the child SpriteMeshInstance list is the face. The same index is used
         // wherever the expression changes, so the child order must not change.
         SpriteMeshInstance eyes = GetComponentsInChildren<SpriteMeshInstance>()[3];
-        eyes.spriteMesh = Resources.Load<SpriteMesh>(string.Format("Sprite Mesh/Face_0"));
+        eyes.spriteMesh = Resources.Load<SpriteMesh>("Sprite Mesh/Face_0");
     }
     void FixedUpdate()
     {
@@ -152,7 +152,7 @@ public class BoyController : MonoBehaviour
                 bossHoldTime = bossHoldTime + Time.deltaTime;
                 // Shows the seconds left in the boss fight with two decimals, for example 12 -
                 // 3.456 gives "8.54".
-                BossFishSct.instance.TimeText.GetComponent<TextMeshProUGUI>().text = ((bossTime - bossHoldTime).ToString("F2"));
+                BossFishSct.instance.TimeText.GetComponent<TextMeshProUGUI>().text = (bossTime - bossHoldTime).ToString("F2");
 
                 // Running out the boss timer while still holding counts as losing the boss.
                 // Holding is stopped first so this fires only once.
@@ -207,7 +207,7 @@ public class BoyController : MonoBehaviour
         BoyStat.instance.ChanceBox = -1;
 
         SpriteMeshInstance eyes = GetComponentsInChildren<SpriteMeshInstance>()[3];
-        eyes.spriteMesh = Resources.Load<SpriteMesh>(string.Format("Sprite Mesh/Face_3"));
+        eyes.spriteMesh = Resources.Load<SpriteMesh>("Sprite Mesh/Face_3");
     }
     // Update is called once per frame
     void Update()
@@ -286,14 +286,14 @@ public class BoyController : MonoBehaviour
     public void EyeDown()
     {
         SpriteMeshInstance eyes = GetComponentsInChildren<SpriteMeshInstance>()[3];
-        eyes.spriteMesh = Resources.Load<SpriteMesh>(string.Format("Sprite Mesh/Face_1"));
+        eyes.spriteMesh = Resources.Load<SpriteMesh>("Sprite Mesh/Face_1");
         Invoke("EyeUp", 0.1f); //잠시후 눈 복귀
     }
 
     public void EyeUp()
     {
         SpriteMeshInstance eyes = GetComponentsInChildren<SpriteMeshInstance>()[3];
-        eyes.spriteMesh = Resources.Load<SpriteMesh>(string.Format("Sprite Mesh/Face_0"));
+        eyes.spriteMesh = Resources.Load<SpriteMesh>("Sprite Mesh/Face_0");
     }
 
     public void TestButton()
@@ -410,7 +410,7 @@ public class BoyController : MonoBehaviour
                 BoyStat.instance.ChanceBox = -1;
 
                 SpriteMeshInstance eyes = GetComponentsInChildren<SpriteMeshInstance>()[3];
-                eyes.spriteMesh = Resources.Load<SpriteMesh>(string.Format("Sprite Mesh/Face_3"));
+                eyes.spriteMesh = Resources.Load<SpriteMesh>("Sprite Mesh/Face_3");
             }
         }
        
@@ -471,7 +471,7 @@ public class BoyController : MonoBehaviour
                 BoyStat.instance.ChanceBox = 0;
 
                 SpriteMeshInstance eyes = GetComponentsInChildren<SpriteMeshInstance>()[3];
-                eyes.spriteMesh = Resources.Load<SpriteMesh>(string.Format("Sprite Mesh/Face_3"));
+                eyes.spriteMesh = Resources.Load<SpriteMesh>("Sprite Mesh/Face_3");
             }
             else if(BoyStat.instance.gage >= 200 && BoyStat.instance.gage < 270)
             {
@@ -497,7 +497,7 @@ public class BoyController : MonoBehaviour
                 BoyStat.instance.ChanceBox = 2;
 
                 SpriteMeshInstance eyes = GetComponentsInChildren<SpriteMeshInstance>()[3];
-                eyes.spriteMesh = Resources.Load<SpriteMesh>(string.Format("Sprite Mesh/Face_2"));
+                eyes.spriteMesh = Resources.Load<SpriteMesh>("Sprite Mesh/Face_2");
             }
             else if(BoyStat.instance.gage >= 270)
             {
@@ -525,7 +525,7 @@ public class BoyController : MonoBehaviour
                 
 
                 SpriteMeshInstance eyes = GetComponentsInChildren<SpriteMeshInstance>()[3];
-                eyes.spriteMesh = Resources.Load<SpriteMesh>(string.Format("Sprite Mesh/Face_2"));
+                eyes.spriteMesh = Resources.Load<SpriteMesh>("Sprite Mesh/Face_2");
 
                 // The combo popup and coin burst start from the second perfect in a row.
                 if (Combo > 1)
@@ -618,8 +618,8 @@ public class BoyController : MonoBehaviour
             // text arrays are indexed by buff - 1.
             BoyStat.instance.FishBuff = Random.Range(1, 10);
 
-            BuffImage.GetComponent<Image>().sprite = GameController.GetComponent<GameController>().sprites[BoyStat.instance.FishBuff - 1];
-            BuffText.GetComponent<Text>().text = GameController.GetComponent<GameController>().texts[BoyStat.instance.FishBuff - 1];
+            BuffImage.sprite = GameController.GetComponent<GameController>().sprites[BoyStat.instance.FishBuff - 1];
+            BuffText.text = GameController.GetComponent<GameController>().texts[BoyStat.instance.FishBuff - 1];
 
             float ChanceR = Random.Range(0, 100f);
 
@@ -644,8 +644,8 @@ public class BoyController : MonoBehaviour
         else if (BossFishSct.instance.BossMode == 1)  //보스모드
         {
             BoyStat.instance.FishBuff = 10;
-            BuffImage.GetComponent<Image>().sprite = GameController.GetComponent<GameController>().sprites[BoyStat.instance.FishBuff - 1];
-            BuffText.GetComponent<Text>().text = GameController.GetComponent<GameController>().texts[BoyStat.instance.FishBuff - 1];
+            BuffImage.sprite = GameController.GetComponent<GameController>().sprites[BoyStat.instance.FishBuff - 1];
+            BuffText.text = GameController.GetComponent<GameController>().texts[BoyStat.instance.FishBuff - 1];
 
             BossFishSct.instance._BossKind = 46;
 
@@ -748,7 +748,7 @@ public class BoyController : MonoBehaviour
         }
 
         SpriteMeshInstance eyes = GetComponentsInChildren<SpriteMeshInstance>()[3];
-        eyes.spriteMesh = Resources.Load<SpriteMesh>(string.Format("Sprite Mesh/Face_0"));
+        eyes.spriteMesh = Resources.Load<SpriteMesh>("Sprite Mesh/Face_0");
 
         GameController.GetComponent<GameController>().healthGage(5);
 

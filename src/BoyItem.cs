@@ -69,19 +69,19 @@ public class BoyItem : MonoBehaviour
         // Children are picked by their index in GetComponentsInChildren order: 8 rod, 2 cap, 0
         // body, 10 and 12 shoes, 14 held fish. Changing the hierarchy order breaks these.
         SpriteMeshInstance Rod = GetComponentsInChildren<SpriteMeshInstance>()[8];
-        Rod.spriteMesh = Resources.Load<SpriteMesh>(string.Format("Sprite Mesh/Rod_") + R_Item);
+        Rod.spriteMesh = Resources.Load<SpriteMesh>("Sprite Mesh/Rod_" + R_Item);
 
         SpriteMeshInstance Head = GetComponentsInChildren<SpriteMeshInstance>()[2];
-        Head.spriteMesh = Resources.Load<SpriteMesh>(string.Format("Sprite Mesh/Cap_") + H_Item);
+        Head.spriteMesh = Resources.Load<SpriteMesh>("Sprite Mesh/Cap_" + H_Item);
 
         SpriteMeshInstance Body = GetComponentsInChildren<SpriteMeshInstance>()[0];
-        Body.spriteMesh = Resources.Load<SpriteMesh>(string.Format("Sprite Mesh/Body_") + B_Item);
+        Body.spriteMesh = Resources.Load<SpriteMesh>("Sprite Mesh/Body_" + B_Item);
 
         SpriteMeshInstance FootL = GetComponentsInChildren<SpriteMeshInstance>()[10];
-        FootL.spriteMesh = Resources.Load<SpriteMesh>(string.Format("Sprite Mesh/Shoes_") + S_Item);
+        FootL.spriteMesh = Resources.Load<SpriteMesh>("Sprite Mesh/Shoes_" + S_Item);
 
         SpriteMeshInstance FootR = GetComponentsInChildren<SpriteMeshInstance>()[12];
-        FootR.spriteMesh = Resources.Load<SpriteMesh>(string.Format("Sprite Mesh/Shoes_") + S_Item);
+        FootR.spriteMesh = Resources.Load<SpriteMesh>("Sprite Mesh/Shoes_" + S_Item);
 
         // Fish id 0 means nothing is held, so the sprite is cleared. Negative ids leave the
         // current sprite as it is.
@@ -93,7 +93,7 @@ public class BoyItem : MonoBehaviour
         else if(F_Item > 0)
         {
             SpriteMeshInstance Fish = GetComponentsInChildren<SpriteMeshInstance>()[14];
-            Fish.spriteMesh = Resources.Load<SpriteMesh>(string.Format("Sprite Mesh/Fish/fish_") + F_Item);
+            Fish.spriteMesh = Resources.Load<SpriteMesh>("Sprite Mesh/Fish/fish_" + F_Item);
         }
 
         // stat

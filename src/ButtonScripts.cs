@@ -3,7 +3,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
 using TMPro;
-using System;
 
 /// <summary>
 /// Main-screen panels, upgrades and aquarium selling. Prices and income are computed here and
@@ -315,7 +314,7 @@ public class ButtonScripts : MonoBehaviour
             fish.transform.SetParent(AquaTrans);
 
             // SpecialKind starts at 1, so kind 1 uses FishPre[0].
-            int fishNum = Convert.ToInt32(AquariumScript.instance.fishList[i].SpecialKind);
+            int fishNum = AquariumScript.instance.fishList[i].SpecialKind;
             fish.GetComponentInChildren<Image>().sprite = FishPre[fishNum - 1].GetComponentInChildren<SpriteRenderer>().sprite;
             fish.GetComponentInChildren<Text>().text = AquariumScript.instance.fishList[i].SpecialName;
             fish.GetComponentInChildren<TextMeshProUGUI>().text = "Rating " + AquariumScript.instance.fishList[i].SpecialKind + "\nLevel " + AquariumScript.instance.fishList[i].SpecialRevel + "\nWeight " + AquariumScript.instance.fishList[i].SpecialKg.ToString("F2") + "kg\nLength " + AquariumScript.instance.fishList[i].SpecialSize.ToString("F2")+"m";

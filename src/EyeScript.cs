@@ -11,7 +11,7 @@ public class EyeScript : MonoBehaviour
     void Start()
     {
         // At least four SpriteMeshInstance children are needed, or index 3 throws.
-        GetComponentsInChildren<SpriteMeshInstance>()[3].spriteMesh = Resources.Load<SpriteMesh>(string.Format("Sprite Mesh/Face_0"));
+        GetComponentsInChildren<SpriteMeshInstance>()[3].spriteMesh = Resources.Load<SpriteMesh>("Sprite Mesh/Face_0");
     }
 
     void Update()
@@ -27,13 +27,13 @@ public class EyeScript : MonoBehaviour
 
 	public void EyeDown()
 	{
-        GetComponentsInChildren<SpriteMeshInstance>()[3].spriteMesh = Resources.Load<SpriteMesh>(string.Format("Sprite Mesh/Face_1"));
+        GetComponentsInChildren<SpriteMeshInstance>()[3].spriteMesh = Resources.Load<SpriteMesh>("Sprite Mesh/Face_1");
         Invoke("EyeUp", 0.1f);
 
     }
 
     public void EyeUp()
     {
-        GetComponentsInChildren<SpriteMeshInstance>()[3].spriteMesh = Resources.Load<SpriteMesh>(string.Format("Sprite Mesh/Face_0"));
+        GetComponentsInChildren<SpriteMeshInstance>()[3].spriteMesh = Resources.Load<SpriteMesh>("Sprite Mesh/Face_0");
     }
 }

@@ -256,7 +256,7 @@ public class FishGenerator : MonoBehaviour
         }
         
         GameObject copy = Instantiate(FishPrefab[rtn], FishPos.position, FishPos.rotation);
-        copy.GetComponent<Transform>().Rotate(new Vector3(0,0,-80));
+        copy.transform.Rotate(new Vector3(0,0,-80));
         copy.transform.SetParent(FishObject.transform);
 
         BoyStat.instance.RewardFishs++;
@@ -379,7 +379,7 @@ public class FishGenerator : MonoBehaviour
 
         mission.transform.SetParent(DomCanvas.transform);
 
-        mission.GetComponentInChildren<SpriteRenderer>().sprite = GetComponent<FishGenerator>().FishPrefab[BoyStat.instance.CurrentMission-1].GetComponentInChildren<SpriteRenderer>().sprite;
+        mission.GetComponentInChildren<SpriteRenderer>().sprite = FishPrefab[BoyStat.instance.CurrentMission-1].GetComponentInChildren<SpriteRenderer>().sprite;
 
         mission.GetComponentInChildren<TextMeshProUGUI>().text = "x "+BoyStat.instance.MissionCount;
 
@@ -436,7 +436,7 @@ public class FishGenerator : MonoBehaviour
         
 
         GameObject copy = Instantiate(FishPrefab[rtn], FishPos.position, FishPos.rotation);
-        copy.GetComponent<Transform>().Rotate(new Vector3(0,0,-80));
+        copy.transform.Rotate(new Vector3(0,0,-80));
         copy.transform.SetParent(FishObject.transform);
 
         // Scale grows by 0.1 per ChanceBox, so ChanceBox 3 adds 0.3.
@@ -526,7 +526,7 @@ public class FishGenerator : MonoBehaviour
 
 
         // CardKind is 1-based while the prefab array is 0-based.
-        FishImage.GetComponent<Image>().sprite = FishPrefab[CardKind-1].GetComponentInChildren<SpriteRenderer>().sprite;
+        FishImage.sprite = FishPrefab[CardKind-1].GetComponentInChildren<SpriteRenderer>().sprite;
 
         // The integer range 1 to 2 picks one of two clapping sounds equally.
         int clipRandom = Random.Range(1,3);
@@ -606,7 +606,7 @@ public class FishGenerator : MonoBehaviour
         
 
         GameObject copy = Instantiate(FishPrefab[rtn], FishPos.position, FishPos.rotation);
-        copy.GetComponent<Transform>().Rotate(new Vector3(0,0,-80));
+        copy.transform.Rotate(new Vector3(0,0,-80));
         copy.transform.SetParent(FishObject.transform);
 
         copy.GetComponent<FishStat>().FishScale+= (BoyStat.instance.ChanceBox * 0.1f);
@@ -674,7 +674,7 @@ public class FishGenerator : MonoBehaviour
         BossbuttonText.text = "힘/지능 아이템 \n"+(BossKind * 2)+"개씩 받는다";
 
         
-        BossFishImage.GetComponent<Image>().sprite = FishPrefab[BossKind-1].GetComponentInChildren<SpriteRenderer>().sprite;
+        BossFishImage.sprite = FishPrefab[BossKind-1].GetComponentInChildren<SpriteRenderer>().sprite;
 
         int clipRandom = Random.Range(1,3);
         switch(clipRandom)

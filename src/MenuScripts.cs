@@ -82,13 +82,13 @@ public class MenuScripts : MonoBehaviour
 
         // Cost grows linearly with the current level: level 3 shows 3000 gold, aqua level 3 shows
         // 600.
-        boylevelgold.text = ((BoyStat.instance.level * 1000)).ToString();
-        aqualevelgold.text = ((BoyStat.instance.AquaLevel * 200)).ToString();
-        doglevelgold.text = ((BoyStat.instance.DogLevel * 1000)).ToString();
+        boylevelgold.text = (BoyStat.instance.level * 1000).ToString();
+        aqualevelgold.text = (BoyStat.instance.AquaLevel * 200).ToString();
+        doglevelgold.text = (BoyStat.instance.DogLevel * 1000).ToString();
 
         // Boss items cost 5000 gems per current level, so level 2 shows 10000.
-        BossLevel1gem.text = ((BoyStat.instance.BossItem1 * 5000)).ToString();
-        BossLevel2gem.text = ((BoyStat.instance.BossItem2 * 5000)).ToString();
+        BossLevel1gem.text = (BoyStat.instance.BossItem1 * 5000).ToString();
+        BossLevel2gem.text = (BoyStat.instance.BossItem2 * 5000).ToString();
         // Play and Stop are guarded by isPlaying so the track isn't restarted from the start each
         // frame.
         if (BoyStat.instance.SoundOn == 1)
