@@ -12,18 +12,15 @@ public class AquaFishCtl : MonoBehaviour
         // to 0.05 units per frame.
         if (fishScale < 0.3)
         {
-            float tempSpeed = Random.Range(0.05f, 0.1f);
-            fishSpeed = tempSpeed / 2;
+            fishSpeed = Random.Range(0.05f, 0.1f) / 2;
         }
         else if (fishScale >= 0.3 && fishScale < 0.6)
         {
-            float tempSpeed = Random.Range(0.03f, 0.05f);
-            fishSpeed = tempSpeed / 2;
+            fishSpeed = Random.Range(0.03f, 0.05f) / 2;
         }
         else if (fishScale >= 0.6)
         {
-            float tempSpeed = Random.Range(0.01f, 0.03f);
-            fishSpeed = tempSpeed / 2;
+            fishSpeed = Random.Range(0.01f, 0.03f) / 2;
         }
     }
 

@@ -330,8 +330,7 @@ public class BoyController : MonoBehaviour
             // apart. For example, _maxKind 7 gives 70 points in total.
             if(GetComponent<FishGenerator>()._maxKind > 0 && BoyStat.instance.ChanceBox == 3)
             {
-                int sum = (GetComponent<FishGenerator>()._maxKind*10) / 10;
-                _Bonus = sum;
+                _Bonus = GetComponent<FishGenerator>()._maxKind;
                 for (int i = 0; i < 10; i++)
                 {
                     Invoke("MaxBonus", 0.1f*i);

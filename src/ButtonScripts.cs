@@ -551,8 +551,7 @@ public class ButtonScripts : MonoBehaviour
         // it is a 1-based index into FishPre.
         if (BoyStat.instance.recordMaxKind > 0)
         {
-            int index = BoyStat.instance.recordMaxKind;
-            FishImage.sprite = FishPre[index - 1].GetComponentInChildren<SpriteRenderer>().sprite;
+            FishImage.sprite = FishPre[BoyStat.instance.recordMaxKind - 1].GetComponentInChildren<SpriteRenderer>().sprite;
             FName.text = FishPre[BoyStat.instance.recordMaxKind - 1].GetComponent<FishStat>().FishName;
         }
         else

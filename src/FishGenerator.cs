@@ -233,9 +233,7 @@ public class FishGenerator : MonoBehaviour
         // Indexes past 45 are redrawn between 10 and 44, keeping them within the 46 prefabs.
         if(rtn > 45)
         {
-            int addR= Random.Range(10,45);
-
-            rtn=addR;
+            rtn=Random.Range(10,45);
         }
         
 
@@ -422,9 +420,7 @@ public class FishGenerator : MonoBehaviour
         }
         if(rtn>45)
         {
-            int addR= Random.Range(10,45);
-
-            rtn=addR;
+            rtn=Random.Range(10,45);
         }
 
         _fishKind+= rtn+1;
@@ -472,14 +468,11 @@ public class FishGenerator : MonoBehaviour
         // the spawned fish.
         float Bul = Random.Range(1f,2f);
 
-        float Kg = copy.GetComponent<FishStat>().FishKg * Bul;
-        float Size = copy.GetComponent<FishStat>().FishSize * Bul;
-
         CardName = copy.GetComponent<FishStat>().FishName;
         CardKind = copy.GetComponent<FishStat>().FishKind;
         CardRevel = copy.GetComponent<FishStat>().FishRevel;
-        CardKg = Kg;
-        CardSize = Size;
+        CardKg = copy.GetComponent<FishStat>().FishKg * Bul;
+        CardSize = copy.GetComponent<FishStat>().FishSize * Bul;
         CardScale = copy.GetComponent<FishStat>().FishScale;
 
 
@@ -638,14 +631,11 @@ public class FishGenerator : MonoBehaviour
         
         float Bul = Random.Range(1f,2f);
 
-        float Kg = copy.GetComponent<FishStat>().FishKg * Bul;
-        float Size = copy.GetComponent<FishStat>().FishSize * Bul;
-
         BossName = copy.GetComponent<FishStat>().FishName;
         BossKind = copy.GetComponent<FishStat>().FishKind;
         BossRevel = copy.GetComponent<FishStat>().FishRevel;
-        BossKg = Kg;
-        BossSize = Size;
+        BossKg = copy.GetComponent<FishStat>().FishKg * Bul;
+        BossSize = copy.GetComponent<FishStat>().FishSize * Bul;
         BossScale = copy.GetComponent<FishStat>().FishScale;
 
 

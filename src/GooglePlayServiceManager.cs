@@ -166,9 +166,7 @@ public class GooglePlayServiceManager : MonoBehaviour
         {
             // The record score is read from BoyStat at open time, so this submits whatever record
             // exists at that moment.
-            long songScore = BoyStat.instance.recordPoint;
-
-            PlayGamesPlatform.Instance.ReportScore(songScore, "LEADERBOARD_ID", (bool success) => {
+            PlayGamesPlatform.Instance.ReportScore(BoyStat.instance.recordPoint, "LEADERBOARD_ID", (bool success) => {
                 if (success)
                 {
                     PlayGamesPlatform.Instance.ShowLeaderboardUI("LEADERBOARD_ID");
